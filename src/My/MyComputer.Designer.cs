@@ -1,0 +1,16 @@
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using Microsoft.VisualBasic.Devices;
+
+namespace DbExt.My
+{
+    [EditorBrowsable(EditorBrowsableState.Never), GeneratedCode("MyTemplate", "10.0.0.0")]
+    internal class MyComputer : Computer
+    {
+        [EditorBrowsable(EditorBrowsableState.Never), DebuggerHidden]
+        public MyComputer()
+        {
+        }
+    }
+}
