@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -35,7 +34,7 @@ namespace DbExt
             {
                 // Result is passed by reference so a subscriber can return a value to the browser;
                 // without one null is returned.
-                browserEventEventHandler(commandId, RuntimeHelpers.GetObjectValue(commandArgs), ref Result);
+                browserEventEventHandler(commandId, commandArgs, ref Result);
             }
 
             return Result;
@@ -67,7 +66,7 @@ namespace DbExt
             // ignored.
             if (Callback != null)
             {
-                return Callback(commandId, RuntimeHelpers.GetObjectValue(commandArgs));
+                return Callback(commandId, commandArgs);
             }
 
             return "OK";

@@ -163,7 +163,7 @@ namespace DbExt
             {
                 // Result is passed by reference so the EViews-side handler can fill it in; with no
                 // subscriber it stays null and null is returned.
-                browserEventEventHandler(commandId, RuntimeHelpers.GetObjectValue(commandArgs), ref Result);
+                browserEventEventHandler(commandId, commandArgs, ref Result);
             }
 
             return Result;
